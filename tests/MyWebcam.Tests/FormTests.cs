@@ -20,16 +20,23 @@ namespace MyWebcam.Tests
     public class FormTests : IDisposable
     {
         /// <summary>
+        /// The archive directory of the recording and logging tests.
+        /// </summary>
+        private readonly string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+
+        /// <summary>
         /// Each test starts and ends with no saved settings.
         /// </summary>
         public FormTests()
         {
-            Dispose();
+            Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\MyWebcam", false);
+            Directory.CreateDirectory(folder);
         }
 
         public void Dispose()
         {
             Registry.CurrentUser.DeleteSubKeyTree(@"SOFTWARE\MyWebcam", false);
+            Directory.Delete(folder, true);
         }
 
         [Fact]
@@ -83,7 +90,6 @@ namespace MyWebcam.Tests
         [Fact]
         public void RecordThenStopRecordLeavesAnMp4WithPictureAndSound()
         {
-            string folder = TemporaryFolder();
             using (MyWebcam form = Open())
             {
                 Get<TextBox>(form, "textBoxArchiveDirectory").Text = folder;
@@ -101,7 +107,6 @@ namespace MyWebcam.Tests
         [Fact]
         public void LoggingWritesFfmpegsLinesToTheLogFile()
         {
-            string folder = TemporaryFolder();
             string log = Path.Combine(folder, "log.txt");
             using (MyWebcam form = Open())
             {
@@ -190,13 +195,6 @@ namespace MyWebcam.Tests
                 Thread.Sleep(20);
             }
             return condition();
-        }
-
-        private static string TemporaryFolder()
-        {
-            string folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-            Directory.CreateDirectory(folder);
-            return folder;
         }
 
         private static string Run(string program, string arguments)
