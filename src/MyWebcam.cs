@@ -166,6 +166,7 @@ namespace MyWebcam
                     comboBoxFPS.Text = getRegistryKeyValue(rk, "MyWebcamFPS");
                     comboBoxPixelFormat.Text = getRegistryKeyValue(rk, "MyWebcamPixelFormat");
                     textBoxLogTextFile.Text = getRegistryKeyValue(rk, "MyWebcamLogTextFile");
+                    rk.Close();
                 }
 
                 if (LoadCameras(comboBoxWebcamChoice))
@@ -248,7 +249,7 @@ namespace MyWebcam
                         }
 
                         string pixelFormat = comboBoxPixelFormat.Text.Trim();
-                        string webcamPixelFormat = "yuvy420p";
+                        string webcamPixelFormat = "yuv420p";
                         if (!String.IsNullOrWhiteSpace(pixelFormat))
                         {
                             webcamPixelFormat = comboBoxPixelFormat.Text.Trim();
@@ -267,6 +268,7 @@ namespace MyWebcam
                             CreateNoWindow = true
                         };
 
+                        ffmpeg?.Dispose();
                         ffmpeg = new Process { StartInfo = psi };
                         ffmpeg.Start();
 
@@ -292,7 +294,14 @@ namespace MyWebcam
                             {
                                 if (!string.IsNullOrWhiteSpace(ea.Data))
                                 {
-                                    File.AppendAllText(fileToUse, ea.Data + Environment.NewLine);
+                                    // A line that can't be written, as in a folder that doesn't
+                                    // exist, is lost; an exception on this thread would end the
+                                    // program.
+                                    try
+                                    {
+                                        File.AppendAllText(fileToUse, ea.Data + Environment.NewLine);
+                                    }
+                                    catch { }
                                 }
                             };
                             ffmpeg.BeginErrorReadLine();
@@ -389,6 +398,7 @@ namespace MyWebcam
                     setRegistryKeyValue(ref rk, "MyWebcamFPS", comboBoxFPS.Text.Trim());
                     setRegistryKeyValue(ref rk, "MyWebcamPixelFormat", comboBoxPixelFormat.Text.Trim());
                     setRegistryKeyValue(ref rk, "MyWebcamLogTextFile", textBoxLogTextFile.Text.Trim());
+                    rk.Close();
                 }
 
             }
@@ -442,7 +452,12 @@ namespace MyWebcam
                              System.Drawing.Imaging.ImageLockMode.WriteOnly,
                              bmp.PixelFormat);
 
-            Marshal.Copy(buffer, 0, data.Scan0, buffer.Length);
+            // Each bitmap row is padded to Stride, a multiple of four bytes, so the rows are copied
+            // one at a time.
+            for (int y = 0; y < height; y++)
+            {
+                Marshal.Copy(buffer, y * width * 3, data.Scan0 + y * data.Stride, width * 3);
+            }
             bmp.UnlockBits(data);
 
             return bmp;
@@ -456,10 +471,11 @@ namespace MyWebcam
             // 2,764,800 bytes. The buffer holds exactly one frame and is reused for every frame.
             int frameSize = lpreviewWidth * lpreviewHeight * 3;
             byte[] buffer = new byte[frameSize];
-            Stream stdout = ffmpeg.StandardOutput.BaseStream;
 
             try
             {
+                // Read inside the try, as Stop Video may already have cleared ffmpeg.
+                Stream stdout = ffmpeg.StandardOutput.BaseStream;
                 bool endOfStream = false;
                 while (!endOfStream)
                 {
@@ -505,8 +521,12 @@ namespace MyWebcam
             catch { }
 
             // Cleared only once ffmpeg ends its output, so a new preview cannot start until the
-            // old pipe has ended.
-            previewRunning = false;
+            // old pipe has ended. A reader left from a stopped preview leaves the flag of the
+            // preview started after it alone.
+            if (previewThread == Thread.CurrentThread)
+            {
+                previewRunning = false;
+            }
         }
 
         /// <summary>
@@ -541,11 +561,19 @@ namespace MyWebcam
                 {
                     Bitmap bmp = Bgr24ToBitmap(buffer, lpreviewWidth, lpreviewHeight);
 
-                    pictureBoxWebcam.Invoke(new Action(() =>
+                    try
                     {
-                        pictureBoxWebcam.Image?.Dispose();
-                        pictureBoxWebcam.Image = bmp;
-                    }));
+                        pictureBoxWebcam.Invoke(new Action(() =>
+                        {
+                            pictureBoxWebcam.Image?.Dispose();
+                            pictureBoxWebcam.Image = bmp;
+                        }));
+                    }
+                    catch (InvalidOperationException)
+                    {
+                        // The form was closed while this frame was on its way. The frame is
+                        // dropped and reading goes on, so ffmpeg can still finish the file.
+                    }
                 }
             }
 
@@ -592,7 +620,7 @@ namespace MyWebcam
                             }
 
                             string pixelFormat = comboBoxPixelFormat.Text.Trim();
-                            string webcamPixelFormat = "yuvy420p";
+                            string webcamPixelFormat = "yuv420p";
                             if (!String.IsNullOrWhiteSpace(pixelFormat))
                             {
                                 webcamPixelFormat = comboBoxPixelFormat.Text.Trim();
@@ -634,6 +662,7 @@ namespace MyWebcam
                             };
                             psi.RedirectStandardError = true;
 
+                            ffmpeg?.Dispose();
                             ffmpeg = new Process();
                             ffmpeg.StartInfo = psi;
                             ffmpeg.Start();
@@ -664,7 +693,11 @@ namespace MyWebcam
                                 {
                                     if (!string.IsNullOrWhiteSpace(ea.Data))
                                     {
-                                        File.AppendAllText(fileToUse, ea.Data + Environment.NewLine);
+                                        try
+                                        {
+                                            File.AppendAllText(fileToUse, ea.Data + Environment.NewLine);
+                                        }
+                                        catch { }
                                     }
                                 };
                                 ffmpeg.BeginErrorReadLine();

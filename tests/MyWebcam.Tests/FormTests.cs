@@ -5,6 +5,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
@@ -102,6 +103,18 @@ namespace MyWebcam.Tests
             }
             string streams = Run("ffprobe", "-v error -show_entries stream=codec_type,width,height -of csv=p=0 \"" + Path.Combine(folder, "clip.mp4") + "\"");
             Assert.Equal(new[] { "video,640,480", "audio" }, streams.Split(new[] { '\n' }, StringSplitOptions.RemoveEmptyEntries));
+
+            // Disposed without closing, the form leaves stopping unset, as it is for a frame that
+            // passed that check just before the form closed: the next frames meet a form that is
+            // gone, and Stop Record must still end the recording.
+            MyWebcam gone = Open();
+            Get<TextBox>(gone, "textBoxArchiveDirectory").Text = folder;
+            Click(gone, "buttonRecordVideo_Click");
+            Assert.True(WaitFor(() => Get<PictureBox>(gone, "pictureBoxWebcam").Image != null));
+            gone.Dispose();
+            Thread.Sleep(1000);
+            Click(gone, "buttonStopRecord_Click");
+            Assert.True(WaitFor(() => !Get<bool>(gone, "recording")));
         }
 
         [Fact]
@@ -116,6 +129,18 @@ namespace MyWebcam.Tests
                 Click(form, "buttonStartVideo_Click");
                 Assert.True(WaitFor(() => File.Exists(log) && File.ReadAllText(log).Contains("Output #0")));
                 Click(form, "buttonStopVideo_Click");
+            }
+
+            // Into a folder that doesn't exist the lines are lost, but the preview runs and stops.
+            // Stop Video waits for the end of ffmpeg's stderr, which never comes once a failed
+            // write has ended the reading, so it gets a time limit.
+            using (MyWebcam form = Open())
+            {
+                Get<TextBox>(form, "textBoxArchiveDirectory").Text = Path.Combine(folder, "missing");
+                Get<CheckBox>(form, "checkBoxLogging").Checked = true;
+                Click(form, "buttonStartVideo_Click");
+                Assert.True(WaitFor(() => Get<PictureBox>(form, "pictureBoxWebcam").Image != null));
+                Assert.True(Task.Run(() => Click(form, "buttonStopVideo_Click")).Wait(10000));
             }
         }
 
