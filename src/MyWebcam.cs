@@ -61,15 +61,15 @@ namespace MyWebcam
         /// Blank or whitespace values are stored as defaultFill, so every setting is written and an
         /// old value is always overwritten.
         /// </summary>
-        private void setRegistryKeyValue(ref RegistryKey key, string term, string value)
+        private void setRegistryKeyValue(ref RegistryKey key, string name, string value)
         {
             if (!String.IsNullOrWhiteSpace(value))
             {
-                key.SetValue(term, value);
+                key.SetValue(name, value);
             }
             else
             {
-                key.SetValue(term, defaultFill);
+                key.SetValue(name, defaultFill);
             }
             return;
         }
@@ -77,12 +77,12 @@ namespace MyWebcam
         /// <summary>
         /// Returns "" for an empty name or a missing value. Stored values come back trimmed.
         /// </summary>
-        private string getRegistryKeyValue(RegistryKey key, string value)
+        private string getRegistryKeyValue(RegistryKey key, string name)
         {
             string result = "";
-            if (!String.IsNullOrEmpty(value))
+            if (!String.IsNullOrEmpty(name))
             {
-                object keyValue = key.GetValue(value);
+                object keyValue = key.GetValue(name);
                 if (keyValue != null)
                 {
                     result = keyValue.ToString().Trim();
