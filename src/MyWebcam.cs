@@ -132,10 +132,10 @@ namespace MyWebcam
         {
             comboBox.Items.Clear();
             var enumerator = new NAudio.CoreAudioApi.MMDeviceEnumerator();
-            foreach (NAudio.CoreAudioApi.MMDevice wasapi in enumerator.EnumerateAudioEndPoints(NAudio.CoreAudioApi.DataFlow.Capture,
+            foreach (NAudio.CoreAudioApi.MMDevice device in enumerator.EnumerateAudioEndPoints(NAudio.CoreAudioApi.DataFlow.Capture,
                                                                                                NAudio.CoreAudioApi.DeviceState.Active))
             {
-                comboBox.Items.Add(wasapi.FriendlyName);
+                comboBox.Items.Add(device.FriendlyName);
             }
             if ((comboBox.Items.Count > 0) && (String.IsNullOrWhiteSpace(comboBox.Text.Trim())))
             {
