@@ -174,7 +174,6 @@ namespace MyWebcam
                     LoadMicrophones(comboBoxMicrophoneChoice);
 
                     comboBoxWebcamResolution.Items.Clear();
-                    comboBoxWebcamResolution.Items.Clear();
                     List<CameraMode> modes = GetCameraModes(comboBoxWebcamChoice.Text);
 
                     var resolutions = modes
@@ -931,7 +930,6 @@ namespace MyWebcam
 
         private void comboBoxWebcamChoice_SelectedIndexChanged(object sender, EventArgs e)
         {
-            comboBoxWebcamResolution.Items.Clear();
             comboBoxWebcamResolution.Items.Clear();
 
             if (!String.IsNullOrWhiteSpace(comboBoxWebcamChoice.Text.Trim()))
