@@ -198,10 +198,6 @@ namespace MyWebcam
                     PopulatePixelFormats(modes, selectedWidth, selectedHeight, comboBoxPixelFormat);
 
                     // Then populate FPS for current format
-                    string[] whParts = comboBoxWebcamResolution.Text.Split('x');
-                    selectedWidth = int.Parse(whParts[0]);
-                    selectedHeight = int.Parse(whParts[1]);
-
                     // Frame rates depend on both size and pixel format, so the pixel format list
                     // must be filled first.
                     PopulateFpsRanges(modes, selectedWidth, selectedHeight, comboBoxPixelFormat.Text.Trim(), comboBoxFPS);
